@@ -85,6 +85,7 @@ public class BackScript : MonoBehaviour {
             if(menuPanel.active)
             {                
                 menuPanel.SetActive(false);
+                menuButton.SetActive(true);
             }
             else
             {

@@ -68,12 +68,12 @@ public class VRTrailerScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The parameter is true when focus is gained, so this pauses on gaining focus and plays on
+	/// The parameter is true when focus is gained, so this plays on gaining focus and pauses on
 	/// losing it.
 	/// </summary>
 	void OnApplicationFocus( bool pauseStatus) {
 		if(gameObject.GetComponent<MediaPlayerCtrl>() != null){
-			if(pauseStatus){
+			if(!pauseStatus){
 				gameObject.GetComponent<MediaPlayerCtrl>().Pause();
 			} else {
 				gameObject.GetComponent<MediaPlayerCtrl>().Play();
