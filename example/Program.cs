@@ -24,6 +24,7 @@ public class Program {
         Screen.height = int.Parse(size[1]);
         Screen.dpi = args.Length > 1 ? float.Parse(args[1]) : 441;
         SystemInfo.deviceModel = args.Length > 2 ? args[2] : "";
+        Engine.mQuit = false;
         Engine.mOnLoadLevel = buildScene;
         Engine.loadLevel("splash-scene");
     }

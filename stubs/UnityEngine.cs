@@ -458,9 +458,13 @@ namespace UnityEngine.UI {
             get {
                 float t = Mathf.Clamp01(mColorSeconds > 0 ? (Time.time - mColorStart) / mColorSeconds : 1);
                 float alpha = Mathf.Clamp01(mAlphaSeconds > 0 ? (Time.time - mAlphaStart) / mAlphaSeconds : 1);
-                return new Color(mFrom.r + (mTo.r - mFrom.r) * t, mFrom.g + (mTo.g - mFrom.g) * t,
-                    mFrom.b + (mTo.b - mFrom.b) * t, mAlphaFrom + (mAlphaTo - mAlphaFrom) * alpha);
+                return new Color(lerp(mFrom.r, mTo.r, t), lerp(mFrom.g, mTo.g, t), lerp(mFrom.b, mTo.b, t),
+                    lerp(mAlphaFrom, mAlphaTo, alpha));
             }
+        }
+
+        static float lerp(float from, float to, float t) {
+            return from * (1 - t) + to * t;
         }
 
         public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) {
