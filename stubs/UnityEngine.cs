@@ -194,8 +194,10 @@ namespace UnityEngine {
         public string text {
             get { return mText; }
             set {
+                if (mText != value) {
+                    Engine.print(gameObject.name + " text: " + value);
+                }
                 mText = value;
-                Engine.print(gameObject.name + " text: " + value);
             }
         }
     }
