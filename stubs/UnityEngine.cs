@@ -291,7 +291,8 @@ namespace UnityEngine {
     }
 
     /// <summary>
-    /// Keeps what was drawn last and its colour; it renders nothing.
+    /// Keeps the colour of what was drawn last, and prints when a clear overlay starts to darken;
+    /// it renders nothing.
     /// </summary>
     public static class GUI {
         public static Color color = Color.white;
@@ -307,7 +308,7 @@ namespace UnityEngine {
 
     /// <summary>
     /// The engine's part, for the host: the scene's objects, the frames, the key, the focus and
-    /// the loading of levels, which the host builds through onLoadLevel.
+    /// the loading of levels, which the host builds through mOnLoadLevel.
     /// </summary>
     public static class Engine {
         public const float mStep = 1 / 64f;
@@ -398,7 +399,8 @@ namespace UnityEngine {
         }
 
         /// <summary>
-        /// Sends a message to every script of an active object, until a level is loaded.
+        /// Sends a message to every script of an active object that has started (for Start, that
+        /// has not), until a level is loaded.
         /// </summary>
         static void broadcast(string method, bool started, params object[] args) {
             foreach (MonoBehaviour script in scripts()) {
