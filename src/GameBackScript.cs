@@ -58,7 +58,7 @@ public class GameBackScript : MonoBehaviour {
     {
         var fadetime = mainCamera.GetComponent<FadingScript>().BeginFade(1);
         yield return new WaitForSeconds(fadetime);
-        if (videoSurface != null) {
+        if (videoSurface != null && videoSurface.GetComponent<MediaPlayerCtrl>() != null) {
             videoSurface.GetComponent<MediaPlayerCtrl>().Stop();
         }
         // Cardboard is returned to non-VR with back handling off, and Head is hidden, before the

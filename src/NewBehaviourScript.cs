@@ -35,9 +35,8 @@ public class NewBehaviourScript : MonoBehaviour {
 
 			Offset [0] = mOriginalPosX + mCurrentOffsetX;
 			Offset [1] = mOriginalPosY;
-			gameObject.transform.position = Offset;
-			// The object jumps once per second; z is dropped because a Vector2 is assigned to
-			// position.
+			gameObject.transform.position = new Vector3 (Offset [0], Offset [1], gameObject.transform.position.z);
+			// The object jumps once per second.
 			mCurrentTime = Time.time + 1.0f;
 		}
 	}

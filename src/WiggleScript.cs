@@ -33,7 +33,7 @@ public class WiggleScript : MonoBehaviour {
 			// Example: a start x of 2 gives a new x between 1.6 and 2.4.
 			Offset [0] = mOriginalPosX + mCurrentOffsetX;
 			Offset [1] = mOriginalPosY;
-			gameObject.transform.position = Offset;
+			gameObject.transform.position = new Vector3 (Offset [0], Offset [1], gameObject.transform.position.z);
 			// A new position is picked every 0.3 s instead of every frame.
 			mCurrentTime = Time.time + 0.3f;
 		}

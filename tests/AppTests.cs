@@ -158,6 +158,11 @@ public class AppTests {
             Assert.Contains("VideoSurface video stopped at 0 s\nback button Off\nVR mode off\nHead hidden\n"
                 + "orientation: Portrait\nlevel loaded: menu-scene\n", output);
         }
+        // A VideoSurface without a video player, which Start allows, still leaves for the menu.
+        run(PHONE, "360-scene");
+        Engine.find("VideoSurface").name = "Player";
+        new GameObject("VideoSurface");
+        Assert.Equal("menu-scene", lastLevel(type("wait 0.1", "back", "wait 1")));
     }
 
     [Fact]
@@ -210,7 +215,8 @@ public class AppTests {
         }
         Assert.InRange(wireJumps, 9, 10);
         Assert.Equal(3, imageJumps);
-        Assert.Equal(0, wire.position.z + image.position.z);
+        Assert.Equal(1, wire.position.z);
+        Assert.Equal(1, image.position.z);
         Assert.Equal(cloudsAt + 192 * 0.005 * 0.006, clouds.uv[0].x, 5);
         Assert.False(shown("FadePanel"));
         Assert.Equal("RGBA(0, 0, 0, 0.1)", Engine.find("FadePanel").GetComponent<UnityEngine.UI.Image>().color.ToString());
