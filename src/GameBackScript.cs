@@ -17,7 +17,7 @@ public class GameBackScript : MonoBehaviour {
         videoSurface = GameObject.Find("VideoSurface");
         // Requires CardboardMain in the scene. The handler is removed again in goToMainScene
         // before the menu loads.
-        GameObject.Find("CardboardMain").GetComponent<Cardboard>().OnBackButton += new System.Action(onBack);
+        GameObject.Find("CardboardMain").GetComponent<Cardboard>().OnBackButton += onBack;
         if (backButton != null)
         {
             backButton.SetActive(false);
@@ -25,7 +25,7 @@ public class GameBackScript : MonoBehaviour {
         // videoSurface itself must exist; only its MediaPlayerCtrl is null-checked.
         if(videoSurface.GetComponent<MediaPlayerCtrl>() != null)
         {
-            videoSurface.GetComponent<MediaPlayerCtrl>().OnEnd = new MediaPlayerCtrl.VideoEnd(onVideoEnd);
+            videoSurface.GetComponent<MediaPlayerCtrl>().OnEnd = onVideoEnd;
         }
         // Orientation is set only when DeviceCheckScript is on this object, and portrait is
         // restored under the same condition.

@@ -11,7 +11,7 @@ public class MenuAudioScript : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        gameObject.GetComponent<MediaPlayerCtrl>().OnEnd = new MediaPlayerCtrl.VideoEnd(audioEnded);
+        gameObject.GetComponent<MediaPlayerCtrl>().OnEnd = audioEnded;
         musicMenu = GameObject.Find("MenuMusic");
         musicMenuTwo = GameObject.Find("MenuMusicTwo");
     }

@@ -13,7 +13,7 @@ public class SplashVideoEnd : MonoBehaviour {
         Screen.orientation = ScreenOrientation.LandscapeLeft;
         if(gameObject.GetComponent<MediaPlayerCtrl>() != null)
         {
-            gameObject.GetComponent<MediaPlayerCtrl>().OnEnd = new MediaPlayerCtrl.VideoEnd(onVideoEnd);
+            gameObject.GetComponent<MediaPlayerCtrl>().OnEnd = onVideoEnd;
         }
         splashPlane = GameObject.Find("SplashPlane");
         splashButton = GameObject.Find("SplashButton");
