@@ -17,7 +17,7 @@ public class VRTrailerScript : MonoBehaviour {
 
 		// RETURN_TO 2 means this trailer was opened from VR, so the exit leads back to the VR
 		// scene.
-		isVR = PlayerPrefs.GetInt ("RETURN_TO") == 2 ? true : false;
+		isVR = PlayerPrefs.GetInt ("RETURN_TO") == 2;
 		if(!isVR) {
 			// Outside VR, Cardboard split-screen is turned off so the trailer plays full screen.
 			GameObject.Find("CardboardMain").GetComponent<Cardboard>().VRModeEnabled = false;
@@ -71,9 +71,9 @@ public class VRTrailerScript : MonoBehaviour {
 	/// The parameter is true when focus is gained, so this plays on gaining focus and pauses on
 	/// losing it.
 	/// </summary>
-	void OnApplicationFocus( bool pauseStatus) {
+	void OnApplicationFocus( bool hasFocus) {
 		if(gameObject.GetComponent<MediaPlayerCtrl>() != null){
-			if(!pauseStatus){
+			if(!hasFocus){
 				gameObject.GetComponent<MediaPlayerCtrl>().Pause();
 			} else {
 				gameObject.GetComponent<MediaPlayerCtrl>().Play();
