@@ -59,7 +59,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j1SplashEndsInTheMenuInPortrait() {
+    public void splashEndsInTheMenuInPortrait() {
         run(PHONE, "splash-scene", "wait 0.05");
         Assert.True(shown("SplashButton"));
         type("wait 0.1");
@@ -70,7 +70,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j2PhoneKeepsItsLayoutAndThePanelHides() {
+    public void phoneKeepsItsLayoutAndThePanelHides() {
         run(PHONE, "menu-scene", "wait 0.005");
         Assert.True(shown("MenuPanel"));
         type("wait 0.1");
@@ -80,7 +80,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j3MenuPanelOpensClosesAndTheBackKeyQuits() {
+    public void menuPanelOpensClosesAndTheBackKeyQuits() {
         run(PHONE, "menu-scene", "wait 0.1", "click MenuButton");
         Assert.True(shown("MenuPanel"));
         Assert.False(shown("MenuButton"));
@@ -93,7 +93,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j4LinksOpenTheirAddresses() {
+    public void linksOpenTheirAddresses() {
         string output = run(PHONE, "menu-scene", "wait 0.1", "click GetHeadsetButton", "click OfficialSiteButton",
             "click SupportLinkButton", "click GetTheWalkButton", "click BlurayMainButton", "click DigitalHDMainButton");
         Assert.EndsWith("URL opened: https://headsets.example/goggles-checkout?apply_coupon=walkvr\n"
@@ -105,7 +105,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j5TrailerPlaysAndTheBackKeyReturnsToTheMenu() {
+    public void trailerPlaysAndTheBackKeyReturnsToTheMenu() {
         string output = run(PHONE, "menu-scene", "wait 0.1", "click TrailerButton trailerClicked", "wait 1");
         Assert.Equal(0, PlayerPrefs.GetInt("RETURN_TO"));
         Assert.Contains("fade begun\nAudioSourceBirds sound stopped\nAudioSourceCity sound stopped\nAudioSourceDrone sound stopped\n"
@@ -117,7 +117,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j6ThreeSixtyGoesThroughTheTrailerWithoutVR() {
+    public void threeSixtyGoesThroughTheTrailerWithoutVR() {
         string output = run(PHONE, "menu-scene", "wait 0.1", "click 360Button", "wait 1");
         Assert.Equal(1, PlayerPrefs.GetInt("RETURN_TO"));
         Assert.Contains("fade begun\norientation: LandscapeLeft\nlevel loaded: vr-trailer-scene\n", output);
@@ -128,7 +128,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j7VRGoesThroughBothInstructionScreensAndTheTrailerInVR() {
+    public void vrGoesThroughBothInstructionScreensAndTheTrailerInVR() {
         string output = run(PHONE, "menu-scene", "wait 0.1", "click VRButton", "wait 1");
         Assert.Equal(2, PlayerPrefs.GetInt("RETURN_TO"));
         Assert.Contains("AudioSourceWire sound stopped\norientation: LandscapeLeft\nlevel loaded: instructions-scene\n", output);
@@ -140,7 +140,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j8TrailerPausesWithoutFocus() {
+    public void trailerPausesWithoutFocus() {
         run(PHONE, "vr-trailer-scene", "wait 0.1", "focus false");
         MediaPlayerCtrl trailer = Engine.find("trailerSurface").GetComponent<MediaPlayerCtrl>();
         Assert.Equal("paused", trailer.mState);
@@ -149,7 +149,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j9LeavingThreeSixtyRestoresTheMenu() {
+    public void leavingThreeSixtyRestoresTheMenu() {
         foreach (string leave in new string[] { "back", "wait 10", "click CardboardMain onBackClick" }) {
             string output = run(PHONE, "360-scene", "wait 0.1");
             Assert.False(shown("BackButton"));
@@ -166,7 +166,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j10GazeCountsDownThenPlays() {
+    public void gazeCountsDownThenPlays() {
         run(PHONE, "vr-scene", "wait 0.1", "click StartButtonBox onPointerEnter");
         TextMesh text = Engine.find("StartText").GetComponent<TextMesh>();
         string[] steps = { "wait 0.9", "3", "wait 0.1", "2", "wait 0.9", "2", "wait 0.1", "1",
@@ -185,13 +185,13 @@ public class AppTests {
     }
 
     [Fact]
-    public void j11VRBackReloadsTheVRScene() {
+    public void vrBackReloadsTheVRScene() {
         string output = run(PHONE, "vr-scene", "wait 0.1", "back", "wait 1");
         Assert.Contains("back button Off\nVideoSurface video stopped at 0 s\nlevel loaded: vr-scene\n", output);
     }
 
     [Fact]
-    public void j12MenuTracksAlternate() {
+    public void menuTracksAlternate() {
         string output = run(PHONE, "menu-scene", "wait 8.1");
         Assert.Contains("MenuMusic video stopped at 0 s\nMenuMusicTwo video playing at 0 s\n", output);
         output = type("wait 8");
@@ -199,7 +199,7 @@ public class AppTests {
     }
 
     [Fact]
-    public void j13MenuMoves() {
+    public void menuMoves() {
         run(PHONE, "menu-scene", "wait 0.1");
         Mesh clouds = Engine.find("Clouds").GetComponent<MeshFilter>().mesh;
         float cloudsAt = clouds.uv[0].x;
@@ -223,20 +223,20 @@ public class AppTests {
     }
 
     [Fact]
-    public void j14VRBackdropScrolls() {
+    public void vrBackdropScrolls() {
         run(PHONE, "vr-scene", "wait 1");
         Assert.Equal(0.1, Engine.find("vrInnerSphere").GetComponent<Renderer>().material.mTextureOffset.x, 5);
     }
 
     [Fact]
-    public void j15MenuTrailerShowsItsThirdSecond() {
+    public void menuTrailerShowsItsThirdSecond() {
         string output = run(PHONE, "menu-scene", "wait 1");
         Assert.Contains("TrailerPlane video playing at 0 s\nTrailerPlane video sought to 3 s\nTrailerPlane video paused at 3 s\n", output);
         Assert.Equal(3, Engine.find("TrailerPlane").GetComponent<MediaPlayerCtrl>().mPosition);
     }
 
     [Fact]
-    public void j16SceneLoadsOnlyOnceTheFadeHasRun() {
+    public void sceneLoadsOnlyOnceTheFadeHasRun() {
         run(PHONE, "menu-scene", "wait 0.1", "click TrailerButton trailerClicked");
         Engine.run(Engine.find("Main Camera").GetComponent<FadingScript>().mFadeSeconds - Engine.mStep);
         Assert.Equal(1, GUI.mDrawnColor.a);
