@@ -202,6 +202,7 @@ public class AppTests {
     public void menuMoves() {
         run(PHONE, "menu-scene", "wait 0.1");
         Mesh clouds = Engine.find("Clouds").GetComponent<MeshFilter>().mesh;
+        CloudScrolling scrolling = Engine.find("Clouds").GetComponent<CloudScrolling>();
         float cloudsAt = clouds.uv[0].x;
         Transform wire = Engine.find("WirePlane").transform, image = Engine.find("TheWalkImage").transform;
         int wireJumps = 0, imageJumps = 0;
@@ -217,7 +218,7 @@ public class AppTests {
         Assert.Equal(3, imageJumps);
         Assert.Equal(1, wire.position.z);
         Assert.Equal(1, image.position.z);
-        Assert.Equal(cloudsAt + 192 * 0.005 * 0.006, clouds.uv[0].x, 5);
+        Assert.Equal(cloudsAt + 192 * scrolling.scrollSpeed * scrolling.deltaTime, clouds.uv[0].x, 5);
         Assert.False(shown("FadePanel"));
         Assert.Equal("RGBA(0, 0, 0, 0.1)", Engine.find("FadePanel").GetComponent<UnityEngine.UI.Image>().color.ToString());
     }
